@@ -29,7 +29,7 @@ namespace CEExtractor {
             this.T1.Size = new System.Drawing.Size(1018, 350);
             this.T1.TabIndex = 0;
             this.T1.WordWrap = false;
-            this.T1.DoubleClick += new System.EventHandler(this.TO_DoubleClick);
+            this.T1.DoubleClick += new System.EventHandler(this.T1_DoubleClick);
             this.T2.BackColor = System.Drawing.Color.FromArgb(255, 192, 255);
             this.T2.BorderStyle = System.Windows.Forms.BorderStyle.None;
             this.T2.CausesValidation = false;

@@ -367,7 +367,7 @@ namespace CEExtractor {
         /// This handler is wired to T1's DoubleClick. It works like Ctrl+D but runs even when T1 is
         /// empty.
         /// </summary>
-        private void TO_DoubleClick(object sender, EventArgs e) {
+        private void T1_DoubleClick(object sender, EventArgs e) {
             T2.Text = Regex.Replace(T1.Text, x1, c).Trim();
             this.Text = T2.Text.Length.ToString(CultureInfo.InvariantCulture);
         }
